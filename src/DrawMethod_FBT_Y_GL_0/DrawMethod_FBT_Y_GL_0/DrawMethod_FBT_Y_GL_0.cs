@@ -21,8 +21,8 @@ namespace DrawMethod_FBT_Y_GL_0
                 double P = d["P"] * Math.PI / 180.0;
                 double W = d["W"];
                 double a = d["a"] * Math.PI / 180.0;
-                double b = (Y1) / Math.Sin(a);
-                double c = (Y2) / Math.Sin(a);
+                double b = Y1 / Math.Sin(a);
+                double c = Y2 / Math.Sin(a);
                 double w = W / Math.Sin(a);
                 double B1 = b + c + X2 * Math.Tan(Math.PI / 2.0 - a);
                 double B2 = b + c - (X1 - X2) * Math.Tan(Math.PI / 2.0 - a);
@@ -33,7 +33,7 @@ namespace DrawMethod_FBT_Y_GL_0
                 double x = d["x"];
                 double y = d["y"];
                 double z = d["z"];
-                double bei = (0 + d["北偏角"]) + a - Math.PI / 2;
+                double bei = d["北偏角"] + a - Math.PI / 2;
                 Point[] myPoints1_1 = new[]
                 {
                         new Point(B2, X2 - X1, -(B2 - D2) * Math.Tan(xie1)),
